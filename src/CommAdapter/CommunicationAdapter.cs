@@ -93,13 +93,13 @@ namespace selvoTra.OnCall.CommAdapter
 
                 // Counts every stored line, including ones that failed to open, so "found" is not
                 // the same as "usable".
-                if(_lines.GetLines().Count <= 0)
+                if(_lines.GetLines(ChannelTypeEnum.TAPI).Count <= 0)
                 {
                     _logging.Add(LoggingTypes.ERROR, $"Keine TAPI-Leitungen verfügbar.");
                 }
                 else
                 {
-                    _logging.Add(LoggingTypes.INFO_SUCCESS, $"{_lines.GetLines().Count} TAPI-Leitung(en) gefunden.");
+                    _logging.Add(LoggingTypes.INFO_SUCCESS, $"{_lines.GetLines(ChannelTypeEnum.TAPI).Count} TAPI-Leitung(en) gefunden.");
                 }
 
                 
@@ -197,10 +197,21 @@ namespace selvoTra.OnCall.CommAdapter
             }
             #endregion
 
+            StoreSipLine(_result ? ChannelStateEnum.OPEN : ChannelStateEnum.FAILURE);
             return _result;
         }
 
 
+
+        /// <summary>
+        /// Keeps the current SIP account as a line under its channel's ID, so a second login with the
+        /// same channel replaces it.
+        /// </summary>
+        protected void StoreSipLine(ChannelStateEnum state)
+        {
+            var _address = $"sip:{_currentSipChannel.Extension}@{_currentSipChannel.Domain}";
+            _lines.Add(new PhoneLine { ID = _currentSipChannel.ID, Type = ChannelTypeEnum.SIP, Name = _address, Title = _address, State = state });
+        }
 
         #endregion
 
@@ -264,6 +275,8 @@ namespace selvoTra.OnCall.CommAdapter
                     {
                         _logging.Add(LoggingTypes.ERROR, $"Fehler beim Beenden des SIP-Adapters.", exc);
                     }
+
+                    StoreSipLine(ChannelStateEnum.CLOSED);
 
 
                 }

@@ -1,0 +1,10 @@
+namespace selvoTra.OnCall.CommAdapter
+{
+    public enum ChannelStateEnum
+    {
+        UNKNOWN,
+        OPEN,
+        CLOSED,
+        FAILURE
+    }
+}

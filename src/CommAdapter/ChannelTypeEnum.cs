@@ -1,0 +1,9 @@
+namespace selvoTra.OnCall.CommAdapter
+{
+    public enum ChannelTypeEnum
+    {
+        UNDEFINED,
+        TAPI,
+        SIP
+    }
+}
