@@ -332,16 +332,18 @@ namespace selvoTra.OnCall.CheckUp
         {
             try
             {
-                var regKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Wow6432Node\\Microsoft\\Windows NT\\CurrentVersion");
-                // Any missing value makes ToString throw and is reported through the catch as a
-                // single error.
-                var prodName = regKey.GetValue("ProductName").ToString();
-                var major = regKey.GetValue("CurrentMajorVersionNumber").ToString();
-                var minor = regKey.GetValue("CurrentMinorVersionNumber").ToString();
-                var build = regKey.GetValue("CurrentBuild").ToString();
-                var ubr = regKey.GetValue("UBR").ToString();
+                using (var regKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Wow6432Node\\Microsoft\\Windows NT\\CurrentVersion"))
+                {
+                    // Any missing value makes ToString throw and is reported through the catch as a
+                    // single error.
+                    var prodName = regKey.GetValue("ProductName").ToString();
+                    var major = regKey.GetValue("CurrentMajorVersionNumber").ToString();
+                    var minor = regKey.GetValue("CurrentMinorVersionNumber").ToString();
+                    var build = regKey.GetValue("CurrentBuild").ToString();
+                    var ubr = regKey.GetValue("UBR").ToString();
 
-                _logging.Add(LoggingTypes.INFO, "Windows-Version: " + prodName + " [Version " + major + "." + minor + "."+ build + "." + ubr + "]");
+                    _logging.Add(LoggingTypes.INFO, "Windows-Version: " + prodName + " [Version " + major + "." + minor + "."+ build + "." + ubr + "]");
+                }
             }
             catch (Exception ex)
             {
@@ -428,7 +430,7 @@ namespace selvoTra.OnCall.CheckUp
             // answers or the call gives up.
             var result = adapter.CheckServerAcccessibility();
 
-            if (result == null || result.Success)
+            if (result != null && result.Success)
             {
                 var message = $"OnCall-Zugangsprüfung erfolgreich. Eine Antwort vom Server wurde in {result.TimeElapsed} ms empfangen.";
                 _logging.Add(LoggingTypes.INFO_SUCCESS, message);
@@ -437,11 +439,11 @@ namespace selvoTra.OnCall.CheckUp
             {
                 // The short status goes to ERROR so it is always visible; the full details go to
                 // DEBUG and show only when that filter is on.
-                var message = $"Fehler bei OnCall-Zugangsprüfung. StatusCode: {result.StatusCode} | StatusDescription: {result.StatusDescription}";
-                var details = "Fehler bei OnCall-Zugangsprüfung. Details > Message: " + result.Message +
-                                " | ResponseBody: " + result.ResponseBody +
-                                " | StackTrace: " + result.StackTrace +
-                                " | ExceptionType: " + result.ExceptionType;
+                var message = $"Fehler bei OnCall-Zugangsprüfung. StatusCode: {result?.StatusCode} | StatusDescription: {result?.StatusDescription}";
+                var details = "Fehler bei OnCall-Zugangsprüfung. Details > Message: " + result?.Message +
+                                " | ResponseBody: " + result?.ResponseBody +
+                                " | StackTrace: " + result?.StackTrace +
+                                " | ExceptionType: " + result?.ExceptionType;
 
                 _logging.Add(LoggingTypes.ERROR, message);
                 _logging.Add(LoggingTypes.DEBUG, details);
@@ -456,18 +458,18 @@ namespace selvoTra.OnCall.CheckUp
 
             var result = adapter.CheckAccountServerAccessability();
 
-            if (result == null || result.Success)
+            if (result != null && result.Success)
             {
                 var message = $"Veact-Zugangsprüfung (Account) erfolgreich. Eine Antwort vom Server wurde in {result.TimeElapsed} ms empfangen.";
                 _logging.Add(LoggingTypes.INFO_SUCCESS, message);
             }
             else
             {
-                var message = $"Fehler bei Veact-Zugangsprüfung (Account). StatusCode: {result.StatusCode} | StatusDescription: {result.StatusDescription}";
-                var details = "Fehler bei Veact-Zugangsprüfung (Account). Details > Message: " + result.Message +
-                                " | ResponseBody: " + result.ResponseBody +
-                                " | StackTrace: " + result.StackTrace +
-                                " | ExceptionType: " + result.ExceptionType;
+                var message = $"Fehler bei Veact-Zugangsprüfung (Account). StatusCode: {result?.StatusCode} | StatusDescription: {result?.StatusDescription}";
+                var details = "Fehler bei Veact-Zugangsprüfung (Account). Details > Message: " + result?.Message +
+                                " | ResponseBody: " + result?.ResponseBody +
+                                " | StackTrace: " + result?.StackTrace +
+                                " | ExceptionType: " + result?.ExceptionType;
 
                 _logging.Add(LoggingTypes.ERROR, message);
                 _logging.Add(LoggingTypes.DEBUG, details);
@@ -477,18 +479,18 @@ namespace selvoTra.OnCall.CheckUp
             // always logged.
             result = adapter.CheckDatahubAccessability();
 
-            if (result == null || result.Success)
+            if (result != null && result.Success)
             {
                 var message = $"Veact-Zugangsprüfung (Data) erfolgreich. Eine Antwort vom Server wurde in {result.TimeElapsed} ms empfangen.";
                 _logging.Add(LoggingTypes.INFO_SUCCESS, message);
             }
             else
             {
-                var message = $"Fehler bei Veact-Zugangsprüfung (Data). StatusCode: {result.StatusCode} | StatusDescription: {result.StatusDescription}";
-                var details = "Fehler bei Veact-Zugangsprüfung (Data). Details > Message: " + result.Message +
-                                " | ResponseBody: " + result.ResponseBody +
-                                " | StackTrace: " + result.StackTrace +
-                                " | ExceptionType: " + result.ExceptionType;
+                var message = $"Fehler bei Veact-Zugangsprüfung (Data). StatusCode: {result?.StatusCode} | StatusDescription: {result?.StatusDescription}";
+                var details = "Fehler bei Veact-Zugangsprüfung (Data). Details > Message: " + result?.Message +
+                                " | ResponseBody: " + result?.ResponseBody +
+                                " | StackTrace: " + result?.StackTrace +
+                                " | ExceptionType: " + result?.ExceptionType;
 
                 _logging.Add(LoggingTypes.ERROR, message);
                 _logging.Add(LoggingTypes.DEBUG, details);

@@ -274,6 +274,7 @@ namespace selvoTra.OnCall.CommAdapter
                     catch (System.Exception exc)
                     {
                         _logging.Add(LoggingTypes.ERROR, $"Fehler beim Beenden des SIP-Adapters.", exc);
+                        _sipClient.Disconnect();
                     }
 
                     StoreSipLine(ChannelStateEnum.CLOSED);
