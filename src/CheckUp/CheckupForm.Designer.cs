@@ -21,7 +21,7 @@ namespace selvoTra.OnCall.CheckUp
         private System.Windows.Forms.GroupBox grpTapiData;
         private System.Windows.Forms.Label lbTapiLinesError;
         private System.Windows.Forms.Label lbTapiLinesOpenable;
-        private System.Windows.Forms.Label lbTapiLinesFound;
+        private System.Windows.Forms.Label lbTapiLines;
         private System.Windows.Forms.Button StartTapiButton;
         private System.Windows.Forms.Button SaveProtocolButton;
         private System.Windows.Forms.ColumnHeader colhTimeStamp;
@@ -36,14 +36,14 @@ namespace selvoTra.OnCall.CheckUp
         private System.Windows.Forms.CheckBox chkProtocolDebug;
         private System.Windows.Forms.CheckBox chkProtocolWarn;
         private System.Windows.Forms.CheckBox chkProtocolInfo;
-        private System.Windows.Forms.RadioButton optProtcolTCP;
+        private System.Windows.Forms.RadioButton optProtocolTCP;
         private System.Windows.Forms.RadioButton optProtocolUDP;
         private System.Windows.Forms.Label lbNetwork;
         private System.Windows.Forms.CheckBox chkSIPProxy;
         private System.Windows.Forms.TextBox txSIPProxy;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label lbTapiLinesFound;
         private System.Windows.Forms.TextBox txSIPProxyPort;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lbSipProxy;
         private System.Windows.Forms.GroupBox grpNetwork;
         private System.Windows.Forms.Button CheckAccessVeactButton;
         private System.Windows.Forms.Button CheckAccessOnCallButton;
@@ -80,8 +80,8 @@ namespace selvoTra.OnCall.CheckUp
             this.txSIPProxyPort = new System.Windows.Forms.TextBox();
             this.chkSIPProxy = new System.Windows.Forms.CheckBox();
             this.txSIPProxy = new System.Windows.Forms.TextBox();
-            this.label1 = new System.Windows.Forms.Label();
-            this.optProtcolTCP = new System.Windows.Forms.RadioButton();
+            this.lbSipProxy = new System.Windows.Forms.Label();
+            this.optProtocolTCP = new System.Windows.Forms.RadioButton();
             this.optProtocolUDP = new System.Windows.Forms.RadioButton();
             this.lbNetwork = new System.Windows.Forms.Label();
             this.txSIPAuthSecret = new System.Windows.Forms.TextBox();
@@ -94,14 +94,14 @@ namespace selvoTra.OnCall.CheckUp
             this.lbSipDomain = new System.Windows.Forms.Label();
             this.SIPLogoffButton = new System.Windows.Forms.Button();
             this.grpTapiData = new System.Windows.Forms.GroupBox();
-            this.label2 = new System.Windows.Forms.Label();
+            this.lbTapiLinesFound = new System.Windows.Forms.Label();
             this.ShutdownTapiButton = new System.Windows.Forms.Button();
             this.txTapiLinesError = new System.Windows.Forms.TextBox();
             this.txTapiLinesOpenable = new System.Windows.Forms.TextBox();
             this.txTapiLinesFound = new System.Windows.Forms.TextBox();
             this.lbTapiLinesError = new System.Windows.Forms.Label();
             this.lbTapiLinesOpenable = new System.Windows.Forms.Label();
-            this.lbTapiLinesFound = new System.Windows.Forms.Label();
+            this.lbTapiLines = new System.Windows.Forms.Label();
             this.StartTapiButton = new System.Windows.Forms.Button();
             this.SaveProtocolButton = new System.Windows.Forms.Button();
             this.lbProtocol = new System.Windows.Forms.Label();
@@ -170,8 +170,8 @@ namespace selvoTra.OnCall.CheckUp
             this.grpSIPData.Controls.Add(this.txSIPProxyPort);
             this.grpSIPData.Controls.Add(this.chkSIPProxy);
             this.grpSIPData.Controls.Add(this.txSIPProxy);
-            this.grpSIPData.Controls.Add(this.label1);
-            this.grpSIPData.Controls.Add(this.optProtcolTCP);
+            this.grpSIPData.Controls.Add(this.lbSipProxy);
+            this.grpSIPData.Controls.Add(this.optProtocolTCP);
             this.grpSIPData.Controls.Add(this.optProtocolUDP);
             this.grpSIPData.Controls.Add(this.lbNetwork);
             this.grpSIPData.Controls.Add(this.txSIPAuthSecret);
@@ -223,26 +223,26 @@ namespace selvoTra.OnCall.CheckUp
             this.txSIPProxy.Size = new System.Drawing.Size(153, 20);
             this.txSIPProxy.TabIndex = 2;
             // 
-            // label1
+            // lbSipProxy
             // 
-            this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label1.Location = new System.Drawing.Point(23, 56);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(99, 13);
-            this.label1.TabIndex = 31;
-            this.label1.Text = "Proxy Adresse, Port";
+            this.lbSipProxy.AutoSize = true;
+            this.lbSipProxy.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lbSipProxy.Location = new System.Drawing.Point(23, 56);
+            this.lbSipProxy.Name = "lbSipProxy";
+            this.lbSipProxy.Size = new System.Drawing.Size(99, 13);
+            this.lbSipProxy.TabIndex = 31;
+            this.lbSipProxy.Text = "Proxy Adresse, Port";
             // 
-            // optProtcolTCP
+            // optProtocolTCP
             // 
-            this.optProtcolTCP.AutoSize = true;
-            this.optProtcolTCP.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.optProtcolTCP.Location = new System.Drawing.Point(278, 127);
-            this.optProtcolTCP.Name = "optProtcolTCP";
-            this.optProtcolTCP.Size = new System.Drawing.Size(46, 17);
-            this.optProtcolTCP.TabIndex = 8;
-            this.optProtcolTCP.Text = "TCP";
-            this.optProtcolTCP.UseVisualStyleBackColor = true;
+            this.optProtocolTCP.AutoSize = true;
+            this.optProtocolTCP.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.optProtocolTCP.Location = new System.Drawing.Point(278, 127);
+            this.optProtocolTCP.Name = "optProtocolTCP";
+            this.optProtocolTCP.Size = new System.Drawing.Size(46, 17);
+            this.optProtocolTCP.TabIndex = 8;
+            this.optProtocolTCP.Text = "TCP";
+            this.optProtocolTCP.UseVisualStyleBackColor = true;
             // 
             // optProtocolUDP
             // 
@@ -275,7 +275,7 @@ namespace selvoTra.OnCall.CheckUp
             this.txSIPAuthSecret.Size = new System.Drawing.Size(100, 20);
             this.txSIPAuthSecret.TabIndex = 6;
             this.txSIPAuthSecret.UseSystemPasswordChar = true;
-            this.txSIPAuthSecret.TextChanged += new System.EventHandler(this.SipFielTextChanged);
+            this.txSIPAuthSecret.TextChanged += new System.EventHandler(this.SipFieldTextChanged);
             // 
             // txSIPAuthID
             // 
@@ -285,7 +285,7 @@ namespace selvoTra.OnCall.CheckUp
             this.txSIPAuthID.Size = new System.Drawing.Size(100, 20);
             this.txSIPAuthID.TabIndex = 5;
             this.txSIPAuthID.UseSystemPasswordChar = true;
-            this.txSIPAuthID.TextChanged += new System.EventHandler(this.SipFielTextChanged);
+            this.txSIPAuthID.TextChanged += new System.EventHandler(this.SipFieldTextChanged);
             // 
             // txSIPExtension
             // 
@@ -294,7 +294,7 @@ namespace selvoTra.OnCall.CheckUp
             this.txSIPExtension.Name = "txSIPExtension";
             this.txSIPExtension.Size = new System.Drawing.Size(53, 20);
             this.txSIPExtension.TabIndex = 4;
-            this.txSIPExtension.TextChanged += new System.EventHandler(this.SipFielTextChanged);
+            this.txSIPExtension.TextChanged += new System.EventHandler(this.SipFieldTextChanged);
             // 
             // txSIPDomain
             // 
@@ -303,7 +303,7 @@ namespace selvoTra.OnCall.CheckUp
             this.txSIPDomain.Name = "txSIPDomain";
             this.txSIPDomain.Size = new System.Drawing.Size(221, 20);
             this.txSIPDomain.TabIndex = 0;
-            this.txSIPDomain.TextChanged += new System.EventHandler(this.SipFielTextChanged);
+            this.txSIPDomain.TextChanged += new System.EventHandler(this.SipFieldTextChanged);
             // 
             // lbSipAuthSecret
             // 
@@ -358,14 +358,14 @@ namespace selvoTra.OnCall.CheckUp
             // 
             // grpTapiData
             // 
-            this.grpTapiData.Controls.Add(this.label2);
+            this.grpTapiData.Controls.Add(this.lbTapiLinesFound);
             this.grpTapiData.Controls.Add(this.ShutdownTapiButton);
             this.grpTapiData.Controls.Add(this.txTapiLinesError);
             this.grpTapiData.Controls.Add(this.txTapiLinesOpenable);
             this.grpTapiData.Controls.Add(this.txTapiLinesFound);
             this.grpTapiData.Controls.Add(this.lbTapiLinesError);
             this.grpTapiData.Controls.Add(this.lbTapiLinesOpenable);
-            this.grpTapiData.Controls.Add(this.lbTapiLinesFound);
+            this.grpTapiData.Controls.Add(this.lbTapiLines);
             this.grpTapiData.Controls.Add(this.StartTapiButton);
             this.grpTapiData.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.grpTapiData.Location = new System.Drawing.Point(361, 12);
@@ -375,15 +375,15 @@ namespace selvoTra.OnCall.CheckUp
             this.grpTapiData.TabStop = false;
             this.grpTapiData.Text = "TAPI";
             // 
-            // label2
+            // lbTapiLinesFound
             // 
-            this.label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label2.Location = new System.Drawing.Point(9, 85);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(75, 13);
-            this.label2.TabIndex = 37;
-            this.label2.Text = "Gefunden";
-            this.label2.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.lbTapiLinesFound.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lbTapiLinesFound.Location = new System.Drawing.Point(9, 85);
+            this.lbTapiLinesFound.Name = "lbTapiLinesFound";
+            this.lbTapiLinesFound.Size = new System.Drawing.Size(75, 13);
+            this.lbTapiLinesFound.TabIndex = 37;
+            this.lbTapiLinesFound.Text = "Gefunden";
+            this.lbTapiLinesFound.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
             // ShutdownTapiButton
             // 
@@ -444,15 +444,15 @@ namespace selvoTra.OnCall.CheckUp
             this.lbTapiLinesOpenable.Text = "Geöffnet";
             this.lbTapiLinesOpenable.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
-            // lbTapiLinesFound
+            // lbTapiLines
             // 
-            this.lbTapiLinesFound.AutoSize = true;
-            this.lbTapiLinesFound.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lbTapiLinesFound.Location = new System.Drawing.Point(9, 67);
-            this.lbTapiLinesFound.Name = "lbTapiLinesFound";
-            this.lbTapiLinesFound.Size = new System.Drawing.Size(81, 13);
-            this.lbTapiLinesFound.TabIndex = 36;
-            this.lbTapiLinesFound.Text = "TAPI-Leitungen";
+            this.lbTapiLines.AutoSize = true;
+            this.lbTapiLines.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lbTapiLines.Location = new System.Drawing.Point(9, 67);
+            this.lbTapiLines.Name = "lbTapiLines";
+            this.lbTapiLines.Size = new System.Drawing.Size(81, 13);
+            this.lbTapiLines.TabIndex = 36;
+            this.lbTapiLines.Text = "TAPI-Leitungen";
             // 
             // StartTapiButton
             // 

@@ -184,7 +184,7 @@ namespace selvoTra.OnCall.CheckUp
             }
         }
 
-        private void SipFielTextChanged(object sender, EventArgs e)
+        private void SipFieldTextChanged(object sender, EventArgs e)
         {
             CheckSipDataFields();
         }
