@@ -14,7 +14,7 @@ namespace selvoTra.OnCall.CommAdapter
         #region Properties
         protected PhoneLines _lines { get; set; }
 
-        protected selvoTra.OnCall.Logging.LoggingQueue _logging { get; set; }
+        protected LoggingQueue _logging { get; set; }
 
         protected Independentsoft.Sip.SipClient _sipClient { get; set; }
         protected CommunicationChannel _currentSipChannel { get; set; }
@@ -22,7 +22,7 @@ namespace selvoTra.OnCall.CommAdapter
         #endregion
 
         #region Constructor
-        public CommunicationAdapter(selvoTra.OnCall.Logging.LoggingQueue loggingQueue)
+        public CommunicationAdapter(LoggingQueue loggingQueue)
         {
             _logging = loggingQueue;
             _lines = new PhoneLines();
@@ -153,7 +153,7 @@ namespace selvoTra.OnCall.CommAdapter
                     }
                 };
               
-                _sipClient.ReceiveRequest += SipClient_ReceiveRequest; ;
+                _sipClient.ReceiveRequest += SipClient_ReceiveRequest;
                 _sipClient.ReceiveResponse += SipClient_ReceiveResponse;
                 _sipClient.Connect();
 
@@ -286,7 +286,7 @@ namespace selvoTra.OnCall.CommAdapter
         #endregion
 
 
-        #region News
+        #region Lines
         public List<PhoneLine> GetTapiLines()
         {
             return _lines.GetLines(ChannelTypeEnum.TAPI);
@@ -368,8 +368,6 @@ namespace selvoTra.OnCall.CommAdapter
         /// </summary>
         private void SipClient_ReceiveRequest(object sender, Independentsoft.Sip.RequestEventArgs e)
         {
-            var _address = e.Request.To.Address;
-
             switch (e.Request.Method)
             {
                 case Independentsoft.Sip.SipMethod.INVITE:

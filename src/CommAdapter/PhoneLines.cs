@@ -40,7 +40,7 @@ namespace selvoTra.OnCall.CommAdapter
         {    // TAPI: neue ID wird erzeugt, da es keine feststehende TAPI-ID gibt.
             var _line = new PhoneLine
             {
-                ID = System.Guid.NewGuid(),
+                ID = Guid.NewGuid(),
                 Type = ChannelTypeEnum.TAPI,
                 State = tapiLine.IsOpen ? ChannelStateEnum.OPEN : ChannelStateEnum.CLOSED,
                 Name = tapiLine.Name,
