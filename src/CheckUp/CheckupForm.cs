@@ -1,4 +1,3 @@
-using Independentsoft.Sip;
 using Microsoft.Win32;
 using selvoTra.Shared.Adapter.OnCallProxy;
 using selvoTra.Shared.Adapter.Veact;
@@ -6,7 +5,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using System.Windows.Forms.VisualStyles;
 using selvoTra.OnCall.CommAdapter;
 using selvoTra.OnCall.Logging;
 using selvoTra.Shared;
@@ -378,11 +376,11 @@ namespace selvoTra.OnCall.CheckUp
                             _logging.Add(LoggingTypes.ERROR, "DotNet-Version veraltet: 4.6.1");
                         else if (value >= 393295)
                             _logging.Add(LoggingTypes.ERROR, "DotNet-Version veraltet: 4.6");
-                        else if ((value >= 379893))
+                        else if (value >= 379893)
                             _logging.Add(LoggingTypes.ERROR, "DotNet-Version veraltet: 4.5.2");
-                        else if ((value >= 378675))
+                        else if (value >= 378675)
                             _logging.Add(LoggingTypes.ERROR, "DotNet-Version veraltet: 4.5.1");
-                        else if ((value >= 378389))
+                        else if (value >= 378389)
                             _logging.Add(LoggingTypes.ERROR, "DotNet-Version veraltet: 4.5");
                         else
                             _logging.Add(LoggingTypes.ERROR, "DotNet-Version: Keine DotNet-Version 4.5 oder aktueller gefunden.");
